@@ -48,28 +48,35 @@ public static class Game1
         return gameState;
     }
 
-    static void Build()
+    public static void Build()
     {
         BuildGameState();
-
-        GameObject level = new GameObject("Level 1");
-        level.SetActive(false);
-        new GameObject("LevelLoader1").AddComponent<LevelLoader1>().Levels = new GameObject[] { level };
 
         GameObject playerPrefab = Host.Prefab("Player");
         playerPrefab.tag = "Player";
         playerPrefab.AddComponent<PlayerMovement>();
-
-        LevelManager levelManager = level.AddComponent<LevelManager>();
-        levelManager.player = new GameObject[] { playerPrefab };
         GameObject intro = new GameObject("CarIntro");
         intro.SetActive(false);
-        levelManager.playerCutScene = new GameObject[] { intro };
-        levelManager.cutscene = new GameObject("Panorama");
-        levelManager.spawnPoint = new GameObject("SpawnPoint").transform;
-        levelManager.enemyWaveSystem = new GameObject("EnemyWaveSystem");
-        levelManager.enemyWaveSystem.AddComponent<EnemyWaveSystem>();
-        levelManager.enemyWaveSystem.SetActive(false);
+        GameObject panorama = new GameObject("Panorama");
+        Transform spawnPoint = new GameObject("SpawnPoint").transform;
+        GameObject enemyWaveSystem = new GameObject("EnemyWaveSystem");
+        enemyWaveSystem.AddComponent<EnemyWaveSystem>();
+        enemyWaveSystem.SetActive(false);
+
+        // One car level for each CarLevelID, 0 to 10; the loader turns on the stored one.
+        GameObject[] levels = new GameObject[11];
+        for (int i = 0; i < levels.Length; i++)
+        {
+            levels[i] = new GameObject("Level " + (i + 1));
+            levels[i].SetActive(false);
+            LevelManager levelManager = levels[i].AddComponent<LevelManager>();
+            levelManager.player = new GameObject[] { playerPrefab };
+            levelManager.playerCutScene = new GameObject[] { intro };
+            levelManager.cutscene = panorama;
+            levelManager.spawnPoint = spawnPoint;
+            levelManager.enemyWaveSystem = enemyWaveSystem;
+        }
+        new GameObject("LevelLoader1").AddComponent<LevelLoader1>().Levels = levels;
 
         new GameObject("InputManager").AddComponent<InputManager>();
         GameObject camera = new GameObject("Main Camera");
