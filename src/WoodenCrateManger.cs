@@ -8,7 +8,7 @@ public class WoodenCrateManger : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Invoke("crates", 2);
+        Invoke("cratemove", 2);
     }
 
     void cratemove()
