@@ -9,7 +9,8 @@ public static class Inspector
 {
     /// <summary>
     /// Each public field still unset gets its own object named after it: an inactive GameObject,
-    /// or an active object holding the component the field asks for; a clip gets a clip.
+    /// or an active object holding the component the field asks for (a TextTyper with its Text);
+    /// a clip gets a clip, and a string is empty, as Unity serializes it.
     /// </summary>
     public static T Fill<T>(T script) where T : MonoBehaviour
     {
@@ -31,7 +32,16 @@ public static class Inspector
             }
             else if (typeof(Component).IsAssignableFrom(field.FieldType))
             {
-                field.SetValue(script, new GameObject(field.Name).AddComponent(field.FieldType));
+                GameObject go = new GameObject(field.Name);
+                if (field.FieldType == typeof(TextTyper))
+                {
+                    go.AddComponent<Text>();
+                }
+                field.SetValue(script, go.AddComponent(field.FieldType));
+            }
+            else if (field.FieldType == typeof(string))
+            {
+                field.SetValue(script, "");
             }
             else if (field.FieldType == typeof(AudioClip))
             {

@@ -200,7 +200,7 @@ namespace UnityEngine
                 {
                     invokes.Remove(i);
                 }
-                Call(i.owner, FindMethod(i.owner.GetType(), i.method, 0), null);
+                Call(i.owner, FindMethod(i.owner.GetType(), i.method, 0) ?? throw new System.MissingMethodException(i.owner.GetType().Name, i.method), null);
             }
 
             foreach (GameObject go in toDestroy.ToArray())

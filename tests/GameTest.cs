@@ -26,6 +26,30 @@ public abstract class GameTest
         Host.Open("Level");
     }
 
+    /// <summary>
+    /// An object with a Collider, for contacts.
+    /// </summary>
+    protected static GameObject Body(string name, string tag = "Untagged")
+    {
+        GameObject go = new GameObject(name);
+        go.tag = tag;
+        go.AddComponent<Collider>();
+        return go;
+    }
+
+    /// <summary>
+    /// The host's contact: other touches the target's object.
+    /// </summary>
+    protected static void Touch(Component target, GameObject other, string message = "OnTriggerEnter")
+    {
+        target.SendMessage(message, other.GetComponent<Collider>());
+    }
+
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 0.05f, "expected " + expected + ", was " + actual);
+    }
+
     protected static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType<T>();
