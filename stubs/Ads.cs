@@ -2,6 +2,25 @@
 // scripts call. There is no network: no ad is ready or loaded until a test's own call marks it so
 // (MarkReady). Showing a ready ad uses it up, counts it in shows, finishes at once and reports
 // through the SDK's own callback or event. Host.Reset clears them.
+namespace UnityEngine
+{
+    // One network's ad, ready or not, and how many were shown.
+    internal class StandInAd
+    {
+        public bool ready;
+        public int shows;
+
+        public void Show()
+        {
+            if (ready)
+            {
+                ready = false;
+                shows++;
+            }
+        }
+    }
+}
+
 namespace UnityEngine.Advertisements
 {
     public enum ShowResult
@@ -18,33 +37,27 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        static bool ready;
-        public static int shows;
+        internal static StandInAd ad = new StandInAd();
+
+        public static int shows
+        {
+            get { return ad.shows; }
+        }
 
         public static void MarkReady()
         {
-            ready = true;
-        }
-
-        internal static void Reset()
-        {
-            ready = false;
-            shows = 0;
+            ad.ready = true;
         }
 
         public static bool IsReady()
         {
-            return ready;
+            return ad.ready;
         }
 
         public static void Show(string placementId, ShowOptions showOptions = null)
         {
-            ShowResult result = ready ? ShowResult.Finished : ShowResult.Failed;
-            if (ready)
-            {
-                ready = false;
-                shows++;
-            }
+            ShowResult result = ad.ready ? ShowResult.Finished : ShowResult.Failed;
+            ad.Show();
             showOptions?.resultCallback?.Invoke(result);
         }
     }
@@ -59,32 +72,26 @@ namespace ChartboostSDK
 
     public static class Chartboost
     {
-        static bool cached;
-        public static int shows;
+        internal static UnityEngine.StandInAd ad = new UnityEngine.StandInAd();
+
+        public static int shows
+        {
+            get { return ad.shows; }
+        }
 
         public static void MarkReady()
         {
-            cached = true;
-        }
-
-        internal static void Reset()
-        {
-            cached = false;
-            shows = 0;
+            ad.ready = true;
         }
 
         public static bool hasInterstitial(CBLocation location)
         {
-            return cached;
+            return ad.ready;
         }
 
         public static void showInterstitial(CBLocation location)
         {
-            if (cached)
-            {
-                cached = false;
-                shows++;
-            }
+            ad.Show();
         }
     }
 }
@@ -100,34 +107,27 @@ namespace GoogleMobileAds.Api
     // AdMob's rewarded video, one for the app.
     public class RewardBasedVideoAd
     {
-        public static RewardBasedVideoAd Instance { get; private set; } = new RewardBasedVideoAd();
+        public static RewardBasedVideoAd Instance { get; internal set; } = new RewardBasedVideoAd();
 
-        bool loaded;
-        public int shows;
+        readonly UnityEngine.StandInAd ad = new UnityEngine.StandInAd();
 
         public event System.EventHandler<Reward> OnAdRewarded;
 
         public void MarkReady()
         {
-            loaded = true;
-        }
-
-        internal static void Reset()
-        {
-            Instance = new RewardBasedVideoAd();
+            ad.ready = true;
         }
 
         public bool IsLoaded()
         {
-            return loaded;
+            return ad.ready;
         }
 
         public void Show()
         {
-            if (loaded)
+            if (ad.ready)
             {
-                loaded = false;
-                shows++;
+                ad.Show();
                 OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
             }
         }
@@ -136,36 +136,30 @@ namespace GoogleMobileAds.Api
     // Readiness and shows are kept for all of AdMob's interstitials together.
     public class InterstitialAd
     {
-        static bool loaded;
-        public static int shows;
+        internal static UnityEngine.StandInAd ad = new UnityEngine.StandInAd();
 
         public InterstitialAd(string adUnitId)
         {
         }
 
-        public static void MarkReady()
+        public static int shows
         {
-            loaded = true;
+            get { return ad.shows; }
         }
 
-        internal static void Reset()
+        public static void MarkReady()
         {
-            loaded = false;
-            shows = 0;
+            ad.ready = true;
         }
 
         public bool IsLoaded()
         {
-            return loaded;
+            return ad.ready;
         }
 
         public void Show()
         {
-            if (loaded)
-            {
-                loaded = false;
-                shows++;
-            }
+            ad.Show();
         }
     }
 }

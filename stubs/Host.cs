@@ -62,10 +62,10 @@ namespace UnityEngine
             PlayerPrefs.prefs.Clear();
             Application.openedURL = null;
             Handheld.vibrations = 0;
-            Advertisements.Advertisement.Reset();
-            ChartboostSDK.Chartboost.Reset();
-            GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
-            GoogleMobileAds.Api.InterstitialAd.Reset();
+            Advertisements.Advertisement.ad = new StandInAd();
+            ChartboostSDK.Chartboost.ad = new StandInAd();
+            GoogleMobileAds.Api.InterstitialAd.ad = new StandInAd();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
         }
 
         public static void RegisterScene(string name, int buildIndex, System.Action build)

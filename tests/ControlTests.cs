@@ -57,10 +57,7 @@ public class ControlTests : GameTest
         PlayGame1(10);
         punch.OnPointerDown(null);
         punch.OnPointerUp(null);
-        Host.Run(0.9f);
-        Assert.False(punch.GetComponent<Image>().enabled);
-        Host.Run(0.2f);
-        Assert.True(punch.GetComponent<Image>().enabled);
+        BecomesTrueAt(1, () => punch.GetComponent<Image>().enabled);
     }
 
     [Fact]
@@ -131,10 +128,7 @@ public class ControlTests : GameTest
         Rigidbody body = attack.GetComponent<Rigidbody>();
         attack.gameObject.SetActive(true);
         Assert.False(body.IsSleeping());
-        Host.Run(0.9f);
-        Assert.True(attack.gameObject.activeSelf);
-        Host.Run(0.2f);
-        Assert.False(attack.gameObject.activeSelf);
+        BecomesTrueAt(1, () => !attack.gameObject.activeSelf);
         Assert.True(body.IsSleeping());
     }
 

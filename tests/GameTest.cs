@@ -45,6 +45,18 @@ public abstract class GameTest
         target.SendMessage(message, other.GetComponent<Collider>());
     }
 
+    /// <summary>
+    /// Plays to a tenth of a second before the given seconds from now, when the condition must
+    /// not hold yet, then to a tenth past them, when it must.
+    /// </summary>
+    protected static void BecomesTrueAt(float seconds, System.Func<bool> condition)
+    {
+        Host.Run(seconds - 0.1f);
+        Assert.False(condition());
+        Host.Run(0.2f);
+        Assert.True(condition());
+    }
+
     protected static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 0.05f, "expected " + expected + ", was " + actual);

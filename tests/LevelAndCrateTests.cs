@@ -124,10 +124,7 @@ public class LevelAndCrateTests : GameTest
         Host.Frame();
         Assert.True(first != null);
         Assert.True(second == null);
-        Host.Run(1.9f);
-        Assert.False(gameState.levelFailScreen.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.levelFailScreen.activeSelf);
+        BecomesTrueAt(2, () => gameState.levelFailScreen.activeSelf);
     }
 
     [Fact]
@@ -142,10 +139,7 @@ public class LevelAndCrateTests : GameTest
         Host.Run(6);
         Assert.False(gameState.levelCompletedScreen.activeSelf);
         Object.Destroy(crate);
-        Host.Run(4.9f);
-        Assert.False(gameState.levelCompletedScreen.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.levelCompletedScreen.activeSelf);
+        BecomesTrueAt(5, () => gameState.levelCompletedScreen.activeSelf);
     }
 
     [Fact]

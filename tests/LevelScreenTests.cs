@@ -76,10 +76,7 @@ public class LevelScreenTests : GameTest
     public void IntroThatMustBeWatchedShowsTheButtonsThreeSecondsIn()
     {
         Play(haveCutScene: true, mustWatchCutScene: true);
-        Host.Run(2.9f);
-        Assert.False(gameState.objectiveButtonSBG.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.objectiveButtonSBG.activeSelf);
+        BecomesTrueAt(3, () => gameState.objectiveButtonSBG.activeSelf);
     }
 
     [Fact]
@@ -88,10 +85,7 @@ public class LevelScreenTests : GameTest
         Play(haveCutScene: true);
         levelManager1.CancelInvoke();
         gameState.ShowPlayButtonDuringObj();
-        Host.Run(2.9f);
-        Assert.False(gameState.objectiveButtonSBG.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.objectiveButtonSBG.activeSelf);
+        BecomesTrueAt(3, () => gameState.objectiveButtonSBG.activeSelf);
     }
 
     [Fact]
@@ -245,10 +239,7 @@ public class LevelScreenTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, GameStateManager.adsCounter);
         Assert.Equal(button == "NextButton" ? 1 : 0, PlayerPrefs.GetInt("CarLevelID"));
-        Host.Run(1.9f);
-        Assert.False(gameState == null);
-        Host.Run(0.2f);
-        Assert.True(gameState == null);
+        BecomesTrueAt(2, () => gameState == null);
         Assert.Equal(scene, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 

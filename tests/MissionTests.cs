@@ -26,6 +26,15 @@ public class MissionTests : GameTest
         return script;
     }
 
+    /// <summary>
+    /// From now, the panel hides at hideAt seconds and the level is won at winAt.
+    /// </summary>
+    void HidesThenWins(GameObject panel, float hideAt, float winAt)
+    {
+        BecomesTrueAt(hideAt, () => !panel.activeSelf);
+        BecomesTrueAt(winAt - hideAt - 0.1f, () => gameState.levelCompletedScreen.activeSelf);
+    }
+
     static string Typed(TextTyper typer)
     {
         return typer.GetComponent<Text>().text;
@@ -109,15 +118,8 @@ public class MissionTests : GameTest
         Touch(mission, player);
         Assert.True(mission.panel.activeSelf);
         Assert.False(mission.key.activeSelf);
-        Host.Run(9.9f);
+        HidesThenWins(mission.panel, 10, 12);
         Assert.Equal("Open the gate", Typed(mission.objectiveTextTyper));
-        Assert.True(mission.panel.activeSelf);
-        Host.Run(0.2f);
-        Assert.False(mission.panel.activeSelf);
-        Host.Run(1.8f);
-        Assert.False(gameState.levelCompletedScreen.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.levelCompletedScreen.activeSelf);
     }
 
     [Fact]
@@ -125,13 +127,8 @@ public class MissionTests : GameTest
     {
         missionS2 mission = Play<missionS2>(m => m.mytext = "Area clear");
         Assert.True(mission.panel.activeSelf);
-        Host.Run(1);
+        HidesThenWins(mission.panel, 10, 12);
         Assert.Equal("Area clear", Typed(mission.objectiveTextTyper));
-        Host.Run(10.9f);
-        Assert.False(mission.panel.activeSelf);
-        Assert.False(gameState.levelCompletedScreen.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.levelCompletedScreen.activeSelf);
     }
 
     [Fact]
@@ -148,10 +145,7 @@ public class MissionTests : GameTest
 
         Object.Destroy(enemy);
         mission.gameObject.SetActive(true);
-        Host.Run(14.8f);
-        Assert.False(gameState.levelCompletedScreen.activeSelf);
-        Host.Run(0.3f);
-        Assert.True(gameState.levelCompletedScreen.activeSelf);
+        HidesThenWins(mission.panel, 13, 15);
     }
 
     [Fact]
@@ -163,14 +157,7 @@ public class MissionTests : GameTest
         Assert.False(mission.gameObject.activeSelf);
         Assert.True(mission.compenion.activeSelf);
         Assert.False(mission.compenionoff.activeSelf);
-        Host.Run(12.9f);
-        Assert.True(mission.panel.activeSelf);
-        Host.Run(0.2f);
-        Assert.False(mission.panel.activeSelf);
-        Host.Run(1.8f);
-        Assert.False(gameState.levelCompletedScreen.activeSelf);
-        Host.Run(0.2f);
-        Assert.True(gameState.levelCompletedScreen.activeSelf);
+        HidesThenWins(mission.panel, 13, 15);
     }
 
     [Fact]
