@@ -78,9 +78,7 @@ namespace UnityEngine
         public static void Open(string name)
         {
             Load(name, -1);
-            SceneEntry scene = pendingScene;
-            pendingScene = null;
-            Open(scene);
+            OpenPending();
         }
 
         // A prefab: an asset outside the scene, whose scripts wake only in its clones.
@@ -89,8 +87,10 @@ namespace UnityEngine
             return new GameObject(name, true);
         }
 
-        static void Open(SceneEntry scene)
+        static void OpenPending()
         {
+            SceneEntry scene = pendingScene;
+            pendingScene = null;
             foreach (GameObject go in objects.ToArray())
             {
                 go.Disable();
@@ -215,9 +215,7 @@ namespace UnityEngine
 
             if (pendingScene != null)
             {
-                SceneEntry scene = pendingScene;
-                pendingScene = null;
-                Open(scene);
+                OpenPending();
             }
         }
 
