@@ -2,13 +2,14 @@ using UnityEngine;
 
 public class WoodenCrates : MonoBehaviour
 {
+    bool check;
 
     void Update()
     {
-        // Runs every frame once no woodencrate remains, so a new delayed call is queued each
-        // frame.
-        if(GameObject.FindGameObjectsWithTag("woodencrate").Length < 1)
+        // Runs once, on the first frame that no woodencrate remains.
+        if(GameObject.FindGameObjectsWithTag("woodencrate").Length < 1 && !check)
         {
+            check = true;
             // Completion fires five seconds later, delayed further while timeScale is zero.
             Invoke("method",5);
             Debug.Log("name");
