@@ -12,7 +12,7 @@ public class missionL5 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
 
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !check)
         {
 
             check = true;

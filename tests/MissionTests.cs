@@ -118,8 +118,14 @@ public class MissionTests : GameTest
         Touch(mission, player);
         Assert.True(mission.panel.activeSelf);
         Assert.False(mission.key.activeSelf);
-        HidesThenWins(mission.panel, 10, 12);
+        Host.Run(1);
+        Touch(mission, player);
+        HidesThenWins(mission.panel, 9, 11);
         Assert.Equal("Open the gate", Typed(mission.objectiveTextTyper));
+        int coins = PlayerPrefs.GetInt("Coins");
+        gameState.RetryButton();
+        Host.Run(2.1f);
+        Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
     }
 
     [Fact]
