@@ -238,7 +238,7 @@ public class GameStateManager : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.KeypadEnter))
+        if (Input.GetKeyDown(KeyCode.KeypadEnter) && !levelCompletedScreen.activeSelf)
         {
             LevelCompleted();
         }
