@@ -794,7 +794,7 @@ public class GameStateManager : MonoBehaviour
         {
             // minutes only changes by whole steps. It prints without decimals as long as it starts
             // as a whole number.
-            seconds -= Time.deltaTime;
+            seconds = Mathf.Max(seconds - Time.deltaTime, 0);
             string minutesText;
             if (minutes < 10)
             {

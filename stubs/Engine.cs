@@ -83,6 +83,11 @@ namespace UnityEngine
             return (int)System.Math.Floor(f);
         }
 
+        public static float Max(float a, float b)
+        {
+            return System.Math.Max(a, b);
+        }
+
         public static float Round(float f)
         {
             return (float)System.Math.Round(f, System.MidpointRounding.ToEven);
