@@ -10,8 +10,6 @@ public class CrateDestroy : MonoBehaviour
     {
         if (Other.gameObject.tag == "woodencrate")
         {
-            // The text shows the count from before this crate is added.
-            counterCratetext.text = "You Missed " + cratecount.ToString() + " / " + maxcrate;
             if (cratecount == maxcrate)
             {
 
@@ -26,6 +24,7 @@ public class CrateDestroy : MonoBehaviour
             {
                 cratecount++;
             }
+            counterCratetext.text = "You Missed " + cratecount.ToString() + " / " + maxcrate;
         }
     }
     void method()

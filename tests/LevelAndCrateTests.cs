@@ -117,7 +117,7 @@ public class LevelAndCrateTests : GameTest
         });
         GameObject first = Body("Crate", "woodencrate");
         Touch(counter, first);
-        Assert.Equal("You Missed 0 / 1", counter.counterCratetext.text);
+        Assert.Equal("You Missed 1 / 1", counter.counterCratetext.text);
         GameObject second = Body("Crate", "woodencrate");
         Touch(counter, second);
         Assert.Equal("You Missed 1 / 1", counter.counterCratetext.text);
