@@ -28,17 +28,17 @@ public class LevelManager : MonoBehaviour
     public bool createInputManager = false;
     public bool createUI = false;
 
-    private int a;
+    private int carID;
 
 
     // Use this for initialization
     void Start()
     {
 
-        a = PlayerPrefs.GetInt("CarID");
+        carID = PlayerPrefs.GetInt("CarID");
         // CarID indexes both playerCutScene and player, so both arrays need an entry for every
         // CarID.
-        playerCutScene[a].SetActive(true);
+        playerCutScene[carID].SetActive(true);
 
         // Invoke uses scaled time, so a near-zero timeScale stalls the spawn.
         Invoke("CutSceneCompleted", 4);
