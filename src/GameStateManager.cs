@@ -858,9 +858,9 @@ public class GameStateManager : MonoBehaviour
     /// progress 0.45 shows as "45%". Unity holds progress at 0.9 while a loaded scene waits for
     /// activation.
     /// </summary>
-    IEnumerator LoadTheLevel(int a)
+    IEnumerator LoadTheLevel(int sceneBuildIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneBuildIndex);
         while (!ao.isDone)
         {
             loadingRadial.fillAmount = ao.progress;
@@ -878,9 +878,9 @@ public class GameStateManager : MonoBehaviour
         }
     }
 
-    IEnumerator LoadTheLevel(string a)
+    IEnumerator LoadTheLevel(string sceneName)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneName);
         while (!ao.isDone)
         {
             loadingText.text = ((int)(ao.progress * 100)) + "%";

@@ -95,9 +95,9 @@ public class SelectionMood : MonoBehaviour
     /// <summary>
     /// This overload also fills the radial image, while the string overload updates only the text.
     /// </summary>
-    IEnumerator LoadTheLevel(int a)
+    IEnumerator LoadTheLevel(int sceneBuildIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneBuildIndex);
         while (!ao.isDone)
         {
             loadingRadial.fillAmount = ao.progress;
@@ -113,9 +113,9 @@ public class SelectionMood : MonoBehaviour
             yield return null;
         }
     }
-    IEnumerator LoadTheLevel(string a)
+    IEnumerator LoadTheLevel(string sceneName)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneName);
         while (!ao.isDone)
         {
             loadingText.text = (int)(ao.progress * 100) + "%";
