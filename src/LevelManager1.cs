@@ -67,9 +67,8 @@ public class LevelManager1 : MonoBehaviour
         spawnPoint.gameObject.SetActive(true);
 
         //instantiate the car...
-        int temp = PlayerPrefs.GetInt("CarID");
         // CarID must be a valid index into player.
-        GameObject playerGO = Instantiate(player[temp], spawnPoint.transform.position, spawnPoint.transform.rotation);
+        GameObject playerGO = Instantiate(player[PlayerPrefs.GetInt("CarID")], spawnPoint.transform.position, spawnPoint.transform.rotation);
 
         // Runs on a later frame. Both a CameraFollow and a Schi_Fi_Cam_Follow must exist by then,
         // or that method throws.
