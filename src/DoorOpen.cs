@@ -6,7 +6,7 @@ public class DoorOpen : MonoBehaviour
     public AudioSource clip;
     void Start()
     {
-        UnityEngine.Object.FindObjectsOfType<Animator>();
+        FindObjectsOfType<Animator>();
 
     }
 
