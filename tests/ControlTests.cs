@@ -4,8 +4,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 37 to 43: the punch button on the spawned car in "Game 1", and the small control and
-/// effect scripts.
+/// The punch button on the spawned car in "Game 1", and the small control and effect scripts.
 /// </summary>
 public class ControlTests : GameTest
 {

@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level scene "Game 1" as the example builds it: the car intro and spawn (job 4) and the win
-/// (job 7).
+/// The level scene "Game 1" as the example builds it: the car intro and spawn, and the win.
 /// </summary>
 public class Game1Tests : GameTest
 {

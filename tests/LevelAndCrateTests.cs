@@ -4,7 +4,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 20 to 28: the level loaders, the crates and the survival mode, in a level scene with its
+/// The level loaders, the crates and the survival mode, in a level scene with its
 /// GameStateManager.
 /// </summary>
 public class LevelAndCrateTests : GameTest

@@ -4,7 +4,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 1 to 16: GameStateManager's level screens in the scene "Game 1", with a LevelManager1
+/// GameStateManager's level screens in the scene "Game 1", with a LevelManager1
 /// beside it that sets the objective.
 /// </summary>
 public class LevelScreenTests : GameTest

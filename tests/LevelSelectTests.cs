@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 to 19: the level-select menu, SelectionMood with AdsManager beside it.
+/// The level-select menu, SelectionMood with AdsManager beside it.
 /// </summary>
 public class LevelSelectTests : GameTest
 {

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 29 to 36: the mission triggers, in a level scene with its GameStateManager; contacts come
-/// from a Player-tagged body.
+/// The mission triggers, in a level scene with its GameStateManager; contacts come from a
+/// Player-tagged body.
 /// </summary>
 public class MissionTests : GameTest
 {
