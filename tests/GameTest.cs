@@ -57,6 +57,17 @@ public abstract class GameTest
         Assert.True(condition());
     }
 
+    /// <summary>
+    /// Retries the won level: a completion still queued from it must not pay the coins again.
+    /// </summary>
+    protected static void RetryPaysNothing(GameStateManager gameState)
+    {
+        int coins = PlayerPrefs.GetInt("Coins");
+        gameState.RetryButton();
+        Host.Run(2.1f);
+        Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
+    }
+
     protected static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 0.05f, "expected " + expected + ", was " + actual);

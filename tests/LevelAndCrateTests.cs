@@ -140,10 +140,7 @@ public class LevelAndCrateTests : GameTest
         Assert.False(gameState.levelCompletedScreen.activeSelf);
         Object.Destroy(crate);
         BecomesTrueAt(5, () => gameState.levelCompletedScreen.activeSelf);
-        int coins = PlayerPrefs.GetInt("Coins");
-        gameState.RetryButton();
-        Host.Run(2.1f);
-        Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
+        RetryPaysNothing(gameState);
     }
 
     [Fact]

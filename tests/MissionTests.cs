@@ -122,10 +122,7 @@ public class MissionTests : GameTest
         Touch(mission, player);
         HidesThenWins(mission.panel, 9, 11);
         Assert.Equal("Open the gate", Typed(mission.objectiveTextTyper));
-        int coins = PlayerPrefs.GetInt("Coins");
-        gameState.RetryButton();
-        Host.Run(2.1f);
-        Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
+        RetryPaysNothing(gameState);
     }
 
     [Fact]
